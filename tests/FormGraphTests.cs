@@ -16,9 +16,11 @@ namespace Tests
 {
 	public class FormGraphTests
 	{
-		// Each test starts without LibFormGraph.Init.
+		// Each test starts without LibFormGraph.Init, and with the pointer away from the window, so
+		// that no real mouse move starts a hint.
 		public FormGraphTests()
 		{
+			Cursor.Position = Point.Empty;
 			File.Delete(new AssemblyInfo().RPath + "LibFormGraph.Init");
 		}
 
