@@ -17,18 +17,16 @@ namespace Library
 
 	public class FormSize
 	{
-		// Each axis takes that fraction of the screen's working area, centred on it.
+		// Each axis takes that fraction of the screen's working area, centred on it: Center is the
+		// only mode, so the modes are not kept.
 		public FormSize(FormSizeMode the_x_mode, float the_width, FormSizeMode the_y_mode, float the_height)
 		{
-			XMode = the_x_mode;
 			Width = the_width;
-			YMode = the_y_mode;
 			Height = the_height;
 		}
 
 		#region Data
 
-		public FormSizeMode XMode, YMode;
 		public float Width, Height;
 
 		#endregion
