@@ -421,6 +421,8 @@ namespace Library
 							DisplayOff();
 							DisplayOn();
 						}
+
+						View.Dispose();
 					}
 				}
 			}
